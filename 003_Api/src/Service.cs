@@ -16,9 +16,9 @@ namespace 华融校对Api
 
         }
         /// <summary>
-        /// 在线校对服务API官方地址
+        /// 在线校对服务API地址，来自设置中的服务地址
         /// </summary>
-      public static string Host = "https://proofread.example/api/";
+      public static string Host => Option.Instance.UrlBase + "api/";
 
         /// <summary>
         /// 获取在线TOKEN的地址
