@@ -31,7 +31,7 @@ namespace 文本纠错.wpf
             user_ui.SetBinding(TextBox.TextProperty, new Binding(nameof(Option.Instance.User)) { Source = Option.Instance });
             content2_ui.SetBinding(VisibilityProperty, new Binding(nameof(IsLogined)) { Source = this, Mode = BindingMode.OneWay, UpdateSourceTrigger = UpdateSourceTrigger.PropertyChanged, Converter = new BoolVisibilityConverter(), ConverterParameter = "true" });
             content1_ui.SetBinding(VisibilityProperty, new Binding(nameof(IsLogined)) { Source = this, Mode = BindingMode.OneWay, UpdateSourceTrigger = UpdateSourceTrigger.PropertyChanged, Converter = new BoolVisibilityConverter(), ConverterParameter = "false" });
-            user_logined_ui.SetBinding(TextBox.TextProperty, new Binding(nameof(Option.Instance.User)) { Source = Option.Instance, Mode = BindingMode.TwoWay, UpdateSourceTrigger = UpdateSourceTrigger.PropertyChanged });
+            user_logined_ui.SetBinding(TextBlock.TextProperty, new Binding(nameof(Option.Instance.User)) { Source = Option.Instance, Mode = BindingMode.TwoWay, UpdateSourceTrigger = UpdateSourceTrigger.PropertyChanged });
             autologined_ui.SetBinding(CheckBox.IsCheckedProperty, new Binding(nameof(Option.Instance.SavePassword)) { Source = Option.Instance, Mode = BindingMode.TwoWay, UpdateSourceTrigger = UpdateSourceTrigger.PropertyChanged });
             msg_ui.SetBinding(TextBlock.TextProperty, new Binding(nameof(Messege)) { Source = this });
             msg_ui.SetBinding(TextBlock.ForegroundProperty, new Binding(nameof(MessegeColor)) { Source = this });
@@ -94,13 +94,13 @@ namespace 文本纠错.wpf
 
         /// <summary>
         /// The stored password is set before the token is read; the outcome shown depends only on
-        /// whether Service.TOKEN is null at that point.
+        /// whether Service.TOKEN is empty at that point.
         /// </summary>
         private void Cb_Executed(object sender, ExecutedRoutedEventArgs e)
         {
             Option.Instance.Password = Password;
             Service.IsFirstLogin = true;
-            if (Service.TOKEN != null)
+            if (!string.IsNullOrEmpty(Service.TOKEN))
             {
                 IsLogined = true;
             }

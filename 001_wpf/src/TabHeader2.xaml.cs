@@ -17,7 +17,7 @@ namespace 文本纠错.wpf
             DependencyProperty.Register("Owner", typeof(Main), typeof(TabHeader2), new PropertyMetadata(null));
 
         public static readonly DependencyProperty ErrorTypeProperty =
-    DependencyProperty.Register("ErrorType", typeof(ErrorTypeEnum), typeof(TabHeader2), new PropertyMetadata(null));
+    DependencyProperty.Register("ErrorType", typeof(ErrorTypeEnum), typeof(TabHeader2), new PropertyMetadata(ErrorTypeEnum.None));
         public ErrorTypeEnum ErrorType
         {
             get { return (ErrorTypeEnum)GetValue(ErrorTypeProperty); }

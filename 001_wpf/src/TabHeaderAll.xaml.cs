@@ -10,7 +10,7 @@ namespace 文本纠错.wpf
     public partial class TabHeaderAll : UserControl, ITabHeader
     {
         public static readonly DependencyProperty ErrorTypeProperty =
-    DependencyProperty.Register("ErrorType", typeof(ErrorTypeEnum), typeof(TabHeaderAll), new PropertyMetadata(null));
+    DependencyProperty.Register("ErrorType", typeof(ErrorTypeEnum), typeof(TabHeaderAll), new PropertyMetadata(ErrorTypeEnum.None));
         public ErrorTypeEnum ErrorType
         {
             get { return (ErrorTypeEnum)GetValue(ErrorTypeProperty); }

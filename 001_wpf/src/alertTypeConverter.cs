@@ -1,6 +1,6 @@
 using System;
 using System.Windows.Data;
-using static 华融校对Api.Client;
+using static 华融校对Api.Service;
 using System.Windows;
 using 华融校对Api;
 

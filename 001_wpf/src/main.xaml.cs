@@ -64,14 +64,12 @@ namespace 文本纠错.wpf
             // binding; the id must have been added in the constructor before the first conversion.
             var main = Main.Instances[id];
             var old = main.All_List;
-            ObservableCollection<Datum> list = null;
             // Zero or less means the "all" tab and returns the live collection, so inserts and
-            // removals show at once. A positive index returns a filtered copy that does not track
-            // later changes to All_List.
+            // removals show at once. A positive index returns a view of All_List filtered on
+            // errorType, which follows its later inserts and removals too.
             if (SelectIndex > 0)
             {
-                list = new ObservableCollection<Datum>(old.Where(p => p.errorType == SelectIndex));
-                return list;
+                return new ListCollectionView(old) { Filter = p => ((Datum)p).errorType == SelectIndex };
             }
             else
             {
