@@ -36,8 +36,7 @@ namespace 文本纠错
         public static ErrorTypeEnum sendEnum;
         public static bool prono = true;
         public int count, pcount;
-        public Console pConsole;
-        public int pj;
+        public int pj = 10;//每次请求发送的段落数
         public static bool code = true;
         public static Version version_new;
         public static string url;
@@ -60,6 +59,7 @@ namespace 文本纠错
             WordApp = Globals.ThisAddIn.Application;
 
             //更新版本
+            backgroundUpdate = new BackgroundWorker();
             backgroundUpdate.DoWork += BackgroundUpdate_DoWork;
             backgroundUpdate.RunWorkerAsync();
 
@@ -82,9 +82,9 @@ namespace 文本纠错
                 //地址
                 Ping pingSender = new Ping();
 
-                var webPath = "https://update.example/api/update.php";
+                var webPath = Properties.Settings.Default.UpdateUrl;
 
-                PingReply reply = pingSender.Send("update.example");
+                PingReply reply = pingSender.Send(new Uri(webPath).Host);
                 if (reply.Status != IPStatus.Success)
                 {
                     return;
@@ -116,7 +116,7 @@ namespace 文本纠错
                         {
                             //下载最新版本
                             Uri uri = new Uri(url);
-
+                            filename = Path.Combine(Path.GetTempPath(), Path.GetFileName(uri.LocalPath));
 
                             if (File.Exists(filename))
                             {
@@ -449,7 +449,7 @@ namespace 文本纠错
                 }
                 else
                 {
-                    j = jw;
+                    j = jw + 1;
                 }
 
                 for (int i1 = i; i1 < j; i1++)
@@ -647,16 +647,84 @@ namespace 文本纠错
             {
                 if (bookmart.Name.Contains("WZJC"))
                 {
-                    if (main.FromBookmarksave(bookmart.Name) != null)
-                    {
-                        main.Remove(main.FromBookmarksave(bookmart.Name));
-                    }
-                    bookmart.Range.Font.Underline = WdUnderline.wdUnderlineNone;
-                    bookmart.Range.Font.Color = WdColor.wdColorBlack;
-                    bookmart.Delete();
-
+                    bookmarkdelete(bookmart.Name);
                 }
             }
+        }
+
+        /// <summary>
+        /// 从结果框移除该书签的提示，并清除、删除仍在文档中的该书签
+        /// </summary>
+        public void bookmarkdelete(string name)
+        {
+            if (main.FromBookmarksave(name) != null)
+            {
+                main.Remove(main.FromBookmarksave(name));
+            }
+            if (WordApp.ActiveDocument.Bookmarks.Exists(name))
+            {
+                Bookmark bookmart = WordApp.ActiveDocument.Bookmarks[name];
+                bookmart.Range.Font.Underline = WdUnderline.wdUnderlineNone;
+                bookmart.Range.Font.Color = WdColor.wdColorBlack;
+                bookmart.Delete();
+            }
+        }
+
+        #region 结果框事件
+        /// <summary>
+        /// 点击提示：选中文档中的该书签
+        /// </summary>
+        private void Main_Select(object sender, Datum e)
+        {
+            if (WordApp.ActiveDocument.Bookmarks.Exists(e.Bookmarksave))
+            {
+                WordApp.ActiveDocument.Bookmarks[e.Bookmarksave].Select();
+            }
+        }
+
+        /// <summary>
+        /// 采纳：清除标记并移出结果框，再以建议文字替换标记的文字
+        /// </summary>
+        private void Main_Select_Submit(object sender, Datum e)
+        {
+            if (WordApp.ActiveDocument.Bookmarks.Exists(e.Bookmarksave))
+            {
+                var range = WordApp.ActiveDocument.Bookmarks[e.Bookmarksave].Range;
+                bookmarkdelete(e.Bookmarksave);
+                range.Text = e.replaceText;
+            }
+        }
+
+        /// <summary>
+        /// 忽略：清除标记并移出结果框
+        /// </summary>
+        private void Main_Cancel(object sender, Datum e)
+        {
+            if (WordApp.ActiveDocument.Bookmarks.Exists(e.Bookmarksave))
+            {
+                bookmarkdelete(e.Bookmarksave);
+            }
+        }
+        #endregion
+
+        /// <summary>
+        /// 显示当前窗口的结果框，首次使用时为该窗口创建结果框与任务窗格
+        /// </summary>
+        public void cb()
+        {
+            int hwnd = WordApp.ActiveWindow.Hwnd;
+            if (!Share.dic.ContainsKey(hwnd))
+            {
+                var newmain = new Main();
+                var pane = new UserControl();
+                pane.Controls.Add(new System.Windows.Forms.Integration.ElementHost { Dock = DockStyle.Fill, Child = newmain });
+                Share.dic.Add(hwnd, Globals.ThisAddIn.CustomTaskPanes.Add(pane, "校对结果"));
+                Share.dic1.Add(hwnd.ToString(), newmain);
+            }
+            Share.ctp = Share.dic[hwnd];
+            main = Share.dic1[hwnd.ToString()];
+            Share.ctp.Width = Option.Instance.MainWidth;
+            Share.ctp.Visible = true;
         }
 
 
@@ -715,7 +783,7 @@ namespace 文本纠错
             var b = Datumname.Except(Bookmark_names).ToList();
             b.ForEach(r => Datum_bookname.Add(r));
 
-            Datum_bookname.ForEach(i => { });
+            Datum_bookname.ForEach(i => bookmarkdelete(i));
         }
 
         public static void WordApp_WindowActivate(Microsoft.Office.Interop.Word.Document Wb, Microsoft.Office.Interop.Word.Window Wn)
@@ -829,7 +897,7 @@ namespace 文本纠错
             var newUpdate = new WebClient();
             //地址
 
-            var webPath = "https://update.example/api/update.php";
+            var webPath = Properties.Settings.Default.UpdateUrl;
 
             //加载
             var stream = newUpdate.OpenRead(webPath);
