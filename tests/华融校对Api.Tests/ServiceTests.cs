@@ -13,11 +13,8 @@ namespace 华融校对Api.Tests
     [Collection("server")]
     public class ServiceTests
     {
-        readonly ServerFixture fixture;
-
         public ServiceTests(ServerFixture fixture)
         {
-            this.fixture = fixture;
             Option.Instance.UrlBase = fixture.Server.UrlBase;
         }
 
