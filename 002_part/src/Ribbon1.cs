@@ -700,10 +700,7 @@ namespace 文本纠错
         /// </summary>
         private void Main_Cancel(object sender, Datum e)
         {
-            if (WordApp.ActiveDocument.Bookmarks.Exists(e.Bookmarksave))
-            {
-                bookmarkdelete(e.Bookmarksave);
-            }
+            bookmarkdelete(e.Bookmarksave);
         }
         #endregion
 
