@@ -2,14 +2,14 @@ using System;
 using System.Net;
 using System.Net.Sockets;
 using Xunit;
-using 华融校对Api;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace 华融校对Api.Tests
 {
     /// <summary>
-    /// Starts the stand-in server on a free 127.0.0.1 port and points the client's service address at it.
+    /// Starts the stand-in server on a free 127.0.0.1 port; each test class of the collection points
+    /// the client's service address at it.
     /// </summary>
     public class ServerFixture : IDisposable
     {
@@ -19,7 +19,6 @@ namespace 华融校对Api.Tests
         {
             Server = new ProofreadServer.Server(FreePort());
             Server.Start();
-            Option.Instance.UrlBase = Server.UrlBase;
         }
 
         public static int FreePort()
