@@ -32,6 +32,11 @@ namespace 文本纠错.wpf
         /// </summary>
         private void ResultItem_DataContextChanged(object sender, DependencyPropertyChangedEventArgs e)
         {
+            Datum old = e.OldValue as Datum;
+            if (old != null)
+            {
+                old.PropertyChanged -= Datum_PropertyChanged;
+            }
             Datum d = e.NewValue as Datum;
             if (d != null)
             {
