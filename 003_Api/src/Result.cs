@@ -201,7 +201,7 @@ namespace 华融校对Api
                             return _Bookmarksave_sortNum;
                         }
                     }
-                    else
+                    else if (_Bookmarksave_sortNum.Length == 2)
                     {
                         return _Bookmarksave_sortNum;
                     }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Net.Http;
 using System.Net.Sockets;
@@ -60,11 +61,14 @@ namespace 华融校对Api
         /// <returns></returns>
         public static string Execute(string url,string content)
         {
-            if (Client.DefaultRequestHeaders.Accept.Count == 0)
+            lock (Client)
             {
-                Client.DefaultRequestHeaders.Accept.Add(new System.Net.Http.Headers.MediaTypeWithQualityHeaderValue("application/json"));
-                Client.DefaultRequestHeaders.Accept.Add(new System.Net.Http.Headers.MediaTypeWithQualityHeaderValue("text/javascript"));
-                Client.DefaultRequestHeaders.Accept.Add(new System.Net.Http.Headers.MediaTypeWithQualityHeaderValue("*/*"));
+                if (Client.DefaultRequestHeaders.Accept.Count == 0)
+                {
+                    Client.DefaultRequestHeaders.Accept.Add(new System.Net.Http.Headers.MediaTypeWithQualityHeaderValue("application/json"));
+                    Client.DefaultRequestHeaders.Accept.Add(new System.Net.Http.Headers.MediaTypeWithQualityHeaderValue("text/javascript"));
+                    Client.DefaultRequestHeaders.Accept.Add(new System.Net.Http.Headers.MediaTypeWithQualityHeaderValue("*/*"));
+                }
             }
 
 
@@ -155,7 +159,7 @@ namespace 华融校对Api
         public static Queue<Send> Sended = new Queue<Send>(3000);
 
         //返回的消息队列
-        public static Dictionary<Guid, Result> Resulted = new Dictionary<Guid, Result>(3000);
+        public static ConcurrentDictionary<Guid, Result> Resulted = new ConcurrentDictionary<Guid, Result>();
 
         public static Task[] Tasks
         {
@@ -213,11 +217,20 @@ namespace 华融校对Api
                 }
                 if (send != null)
                 {
-                    var resultd = send.PostResult();
+                    Result resultd;
+                    try
+                    {
+                        resultd = send.PostResult();
+                    }
+                    catch (Exception ex)
+                    {
+                        //请求失败时返回状态码4（异常），等待结果的调用方不再等下去
+                        resultd = new Result(JsonConvert.SerializeObject(new Result_root_object { code = 4, msg = ex.Message, data = "[]" }), send);
+                    }
                     if (resultd != null)
                     {
                         
-                        Resulted.Add(send.Guid, resultd);
+                        Resulted.TryAdd(send.Guid, resultd);
                         OnResult(send);
                     }
                     else

@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Text;
+using System.Threading.Tasks;
 using Newtonsoft.Json;
 using Xunit;
 using 华融校对Api;
@@ -107,6 +108,28 @@ namespace 华融校对Api.Tests
             finally
             {
                 Service.IsHasResulted -= handler;
+            }
+        }
+
+        [Fact]
+        public void StartTasks_OnNetworkErrorGivesCode4ResultAndTheWorkersGoOn()
+        {
+            Service.TOKEN = "any";
+            Option.Instance.UrlBase = "http://127.0.0.1:" + ServerFixture.FreePort() + "/";
+            Service.StartTasks(2);
+            try
+            {
+                var sent = new Send("按装");
+                var waiting = Task.Run(() => sent.Result());
+
+                Assert.True(waiting.Wait(TimeSpan.FromSeconds(10)));
+                Assert.Equal(4, waiting.Result.Code);
+                Assert.Null(waiting.Result.Data);
+                Assert.All(Service.Tasks, t => Assert.False(t.IsCompleted));
+            }
+            finally
+            {
+                Service.StopTasks();
             }
         }
 
