@@ -310,8 +310,11 @@ namespace 文本纠错
             bookmarksdelete(WordApp.ActiveDocument.Bookmarks);
             count = WordApp.ActiveDocument.Paragraphs.Count;  //获取文章的总行数
 
-            pro.Maximum = count;
-            pro.Minimum = 0;
+            progress_Bar.Invoke(new Action(() =>
+            {
+                pro.Maximum = count;
+                pro.Minimum = 0;
+            }));
 
             main.Clear();
 
@@ -335,7 +338,7 @@ namespace 文本纠错
 
 
                 int minus_i = Kk;
-                lab.Text = "正在读取文档，请稍等......";
+                progress_Bar.Invoke(new Action(() => lab.Text = "正在读取文档，请稍等......"));
                 Thread t1 = new Thread(() => morestart1(minus_i, qh, wh));
                 t1.Start();
 
@@ -352,8 +355,11 @@ namespace 文本纠错
                 catch (Exception) { }
             }
 
-            lab.Text = null;
-            progress_Bar.Visible = false;
+            progress_Bar.Invoke(new Action(() =>
+            {
+                lab.Text = null;
+                progress_Bar.Visible = false;
+            }));
 
             ss = 0;
             System.Threading.Thread.Sleep(300);
@@ -528,11 +534,11 @@ namespace 文本纠错
 
                 if (i + pj < jw + 1)
                 {
-                    progress_No += pj;
+                    Interlocked.Add(ref progress_No, pj);
                 }
                 else
                 {
-                    progress_No = progress_No + jw - i + 1;
+                    Interlocked.Add(ref progress_No, jw - i + 1);
                 }
 
                 if (result != null)
@@ -582,9 +588,15 @@ namespace 文本纠错
 
                 i = i + pj;
             }
-            main.Select_Submit += Main_Select_Submit;
-            main.Select += Main_Select;
-            main.Select_Cancel += Main_Cancel;
+            lock (main)
+            {
+                main.Select_Submit -= Main_Select_Submit;
+                main.Select_Submit += Main_Select_Submit;
+                main.Select -= Main_Select;
+                main.Select += Main_Select;
+                main.Select_Cancel -= Main_Cancel;
+                main.Select_Cancel += Main_Cancel;
+            }
             Interlocked.Increment(ref ss);
         }
         #endregion
@@ -643,7 +655,7 @@ namespace 文本纠错
         public void bookmarksdelete(Bookmarks bookmarts)
         {
 
-            foreach (Bookmark bookmart in bookmarts)
+            foreach (Bookmark bookmart in bookmarts.Cast<Bookmark>().ToList())
             {
                 if (bookmart.Name.Contains("WZJC"))
                 {
@@ -840,6 +852,7 @@ namespace 文本纠错
         private void button11_Click(object sender, RibbonControlEventArgs e)
         {
             OptionWindow option = new OptionWindow();
+            Option.Instance.PropertyChanged -= Instance_PropertyChanged;
             Option.Instance.PropertyChanged += Instance_PropertyChanged;
             option.Show();
         }
