@@ -38,19 +38,19 @@ namespace 文本纠错.wpf
             // Only core counts the machine has are offered; with ProcessorCount 6 the list is 1,
             // 2, 4 and 6.
             List<object> cpuItems = new List<object>();
-            cpuItems.Add(new a<int,string>(1, "单核运行 (1 CPUs)"));
-            if (Environment.ProcessorCount >= 2) cpuItems.Add(new a<int, string>(2, "轻度负载 (2 CPUs)"));
-            if (Environment.ProcessorCount >= 4) cpuItems.Add(new a<int, string>(4, "中度负载 (4 CPUs)"));
-            if (Environment.ProcessorCount >= 6) cpuItems.Add(new a<int, string>(6, "中度负载 (6 CPUs)"));
-            if (Environment.ProcessorCount >= 8) cpuItems.Add(new a<int, string>(8, "重度负载 (8 CPUs)"));
+            cpuItems.Add(new Choice<int, string>(1, "单核运行 (1 CPUs)"));
+            if (Environment.ProcessorCount >= 2) cpuItems.Add(new Choice<int, string>(2, "轻度负载 (2 CPUs)"));
+            if (Environment.ProcessorCount >= 4) cpuItems.Add(new Choice<int, string>(4, "中度负载 (4 CPUs)"));
+            if (Environment.ProcessorCount >= 6) cpuItems.Add(new Choice<int, string>(6, "中度负载 (6 CPUs)"));
+            if (Environment.ProcessorCount >= 8) cpuItems.Add(new Choice<int, string>(8, "重度负载 (8 CPUs)"));
 
             // Thread choices use the same ProcessorCount thresholds as the core choices.
             List<object> postItems = new List<object>();
-            postItems.Add(new a<int, string>(1, "单核请求 (1 Threads)"));
-            if (Environment.ProcessorCount >= 2) postItems.Add(new a<int, string>(2, "轻度请求 (2 Threads)"));
-            if (Environment.ProcessorCount >= 4) postItems.Add(new a<int, string>(4, "快速请求 (4 Threads)"));
-            if (Environment.ProcessorCount >= 6) postItems.Add(new a<int, string>(6, "连续请求 (6 Threads)"));
-            if (Environment.ProcessorCount >= 8) postItems.Add(new a<int, string>(8, "强制请求 (8 Threads)"));
+            postItems.Add(new Choice<int, string>(1, "单核请求 (1 Threads)"));
+            if (Environment.ProcessorCount >= 2) postItems.Add(new Choice<int, string>(2, "轻度请求 (2 Threads)"));
+            if (Environment.ProcessorCount >= 4) postItems.Add(new Choice<int, string>(4, "快速请求 (4 Threads)"));
+            if (Environment.ProcessorCount >= 6) postItems.Add(new Choice<int, string>(6, "连续请求 (6 Threads)"));
+            if (Environment.ProcessorCount >= 8) postItems.Add(new Choice<int, string>(8, "强制请求 (8 Threads)"));
 
             cpu_used_ui.ItemsSource = cpuItems;
             cpu_used_ui.DisplayMemberPath = "Text";

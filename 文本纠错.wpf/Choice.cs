@@ -3,9 +3,9 @@ namespace 文本纠错.wpf
     /// <summary>
     /// A choice of a list: Core is its value (SelectedValuePath), Text what is shown (DisplayMemberPath).
     /// </summary>
-    public class a<TCore, TText>
+    public class Choice<TCore, TText>
     {
-        public a(TCore core, TText text)
+        public Choice(TCore core, TText text)
         {
             Core = core;
             Text = text;
