@@ -25,7 +25,7 @@ namespace 文本纠错
 
         public static Microsoft.Office.Interop.Word.Application WordApp;
         public static bool netcheck = CheckNetwork.IsConnectInternet();
-        public static Dictionary<string, string> ColocrDic = new Dictionary<string, string>();//该字典将错误类型对应的16进制颜色值存起来
+        public static Dictionary<string, string> ColorDic = new Dictionary<string, string>();//该字典将错误类型对应的16进制颜色值存起来
         public static int progress_No = 0;//当前处理的进度
         public static int ss = 0;
         public static int jd = 0;
@@ -49,12 +49,12 @@ namespace 文本纠错
         {
             Control.CheckForIllegalCrossThreadCalls = false;
 
-            ColocrDic.Add("错误_color", "#FF0000");
-            ColocrDic.Add("疑似错误_color", "#ffc0cb");
-            ColocrDic.Add("严重错误_color", "#FF0000");
+            ColorDic.Add("错误_color", "#FF0000");
+            ColorDic.Add("疑似错误_color", "#ffc0cb");
+            ColorDic.Add("严重错误_color", "#FF0000");
 
-            Share.dic = new Dictionary<long, Microsoft.Office.Tools.CustomTaskPane>();
-            Share.dic1 = new Dictionary<string, Main>();
+            Share.TaskPanes = new Dictionary<long, Microsoft.Office.Tools.CustomTaskPane>();
+            Share.Mains = new Dictionary<string, Main>();
 
             WordApp = Globals.ThisAddIn.Application;
 
@@ -427,7 +427,7 @@ namespace 文本纠错
 
 
 
-                        xxx();
+                        ReleaseMemory();
                     }
 
                 }
@@ -579,7 +579,7 @@ namespace 文本纠错
                     }
 
 
-                    xxx();
+                    ReleaseMemory();
                     GC.Collect();
                     GC.WaitForPendingFinalizers();
 
@@ -617,10 +617,10 @@ namespace 文本纠错
             string 错误类型_str = 错误类型.ToString();
             string 颜色name = 错误类型_str + "_color";
 
-            Color a = colorHx16toRGB(ColocrDic[颜色name]);
+            Color color = colorHx16toRGB(ColorDic[颜色name]);
 
-            book.Range.Font.UnderlineColor = (WdColor)(a.R + a.G * 256 + a.B * 256 * 256);
-            book.Range.Font.Color = (WdColor)(a.R + a.G * 256 + a.B * 256 * 256);//字体颜色
+            book.Range.Font.UnderlineColor = (WdColor)(color.R + color.G * 256 + color.B * 256 * 256);
+            book.Range.Font.Color = (WdColor)(color.R + color.G * 256 + color.B * 256 * 256);//字体颜色
             book.Range.Font.Underline = WdUnderline.wdUnderlineThick;
 
             WordApp.ActiveDocument.Bookmarks.ShowHidden = false;
@@ -722,16 +722,16 @@ namespace 文本纠错
         public void cb()
         {
             int hwnd = WordApp.ActiveWindow.Hwnd;
-            if (!Share.dic.ContainsKey(hwnd))
+            if (!Share.TaskPanes.ContainsKey(hwnd))
             {
                 var newmain = new Main();
                 var pane = new UserControl();
                 pane.Controls.Add(new System.Windows.Forms.Integration.ElementHost { Dock = DockStyle.Fill, Child = newmain });
-                Share.dic.Add(hwnd, Globals.ThisAddIn.CustomTaskPanes.Add(pane, "校对结果"));
-                Share.dic1.Add(hwnd.ToString(), newmain);
+                Share.TaskPanes.Add(hwnd, Globals.ThisAddIn.CustomTaskPanes.Add(pane, "校对结果"));
+                Share.Mains.Add(hwnd.ToString(), newmain);
             }
-            Share.ctp = Share.dic[hwnd];
-            main = Share.dic1[hwnd.ToString()];
+            Share.ctp = Share.TaskPanes[hwnd];
+            main = Share.Mains[hwnd.ToString()];
             Share.ctp.Width = Option.Instance.MainWidth;
             Share.ctp.Visible = true;
         }
@@ -801,7 +801,7 @@ namespace 文本纠错
             Share.WordApp = Globals.ThisAddIn.Application;
             try
             {
-                main = Share.dic1[Share.hwnd.ToString()];
+                main = Share.Mains[Share.hwnd.ToString()];
             }
             catch (Exception)
             {
@@ -882,7 +882,7 @@ namespace 文本纠错
         #endregion
 
 
-        private static void xxx()
+        private static void ReleaseMemory()
         {
             int curID = GetCurrentProcessId();
             int hCurProcess = OpenProcess(0x1F0FFF, false, curID);
@@ -892,7 +892,7 @@ namespace 文本纠错
 
         private void button14_Click(object sender, RibbonControlEventArgs e)
         {
-            xxx();
+            ReleaseMemory();
         }
 
         #region 关于
@@ -939,7 +939,7 @@ namespace 文本纠错
             explain.Show();
         }
 
-        private static void _lab(EXPLAIN exp, string txxt, int labtop)
+        private static void _lab(EXPLAIN exp, string text, int labtop)
         {
             var lab = new Label();
             lab = new System.Windows.Forms.Label();
@@ -949,7 +949,7 @@ namespace 文本纠错
             lab.Top = labtop;
             lab.AutoSize = false;
             lab.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
-            lab.Text = txxt;
+            lab.Text = text;
 
             exp.Controls.Add(lab);
         }

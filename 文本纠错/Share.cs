@@ -11,12 +11,12 @@ namespace 文本纠错
         /// <summary>
         /// 窗口句柄 → 任务窗格
         /// </summary>
-        public static Dictionary<long, Microsoft.Office.Tools.CustomTaskPane> dic;
+        public static Dictionary<long, Microsoft.Office.Tools.CustomTaskPane> TaskPanes;
 
         /// <summary>
         /// 窗口句柄（字符串） → 结果框
         /// </summary>
-        public static Dictionary<string, Main> dic1;
+        public static Dictionary<string, Main> Mains;
 
         /// <summary>
         /// 当前显示的任务窗格
