@@ -247,7 +247,7 @@ namespace 文本纠错
                 pro.Value = currentStep;
             }
             pro.Maximum = totalStep;
-            lab.Text = "文档处理进度 " + (((currentStep) * 100) / totalStep) + "%";//为进度条加提示文子。
+            lab.Text = "文档处理进度 " + (currentStep * 100 / totalStep) + "%";//为进度条加提示文子。
         }
 
         #region 后台处理函数
@@ -267,7 +267,7 @@ namespace 文本纠错
             main.Clear();
 
             int zx_v = 8;
-            int lsb = (int)Math.Ceiling((double)count / (double)zx_v);//zx_v代表线程数量，lsb代表每个线程负责的内容
+            int lsb = (int)Math.Ceiling((double)count / zx_v);//zx_v代表线程数量，lsb代表每个线程负责的内容
 
 
 
@@ -290,7 +290,7 @@ namespace 文本纠错
             {
                 pro.Value = i;
                 pro.Maximum = count;
-                lab.Text = "文档处理进度 " + (((i) * 100) / (int)count) + "%";
+                lab.Text = "文档处理进度 " + (i * 100 / count) + "%";
 
             }
 
@@ -319,14 +319,14 @@ namespace 文本纠错
             main.Clear();
 
             int zx_v = Option.Instance.Core; //zx_v代表线程数量
-            int subcount = (int)Math.Ceiling((double)count / (double)zx_v);//subcount代表每个进程负责的内容
+            int subcount = (int)Math.Ceiling((double)count / zx_v);//subcount代表每个进程负责的内容
             if (subcount == 0) { subcount = 1; }
 
 
             while (subcount < pj && zx_v != 1)
             {
                 zx_v -= 1;
-                subcount = (int)Math.Ceiling((double.Parse(count.ToString())) / (double.Parse(zx_v.ToString())));
+                subcount = (int)Math.Ceiling((double)count / zx_v);
             }
 
             for (int Kk = 1; Kk < zx_v + 1; Kk++)
@@ -471,14 +471,14 @@ namespace 文本纠错
                             for (int f = WordApp.ActiveDocument.Paragraphs[i1].Range.Fields.Count; f > 0; f--)
                             {
                                 StringBuilder str = new StringBuilder(text_str);
-                                str.Remove((int)WordApp.ActiveDocument.Paragraphs[i1].Range.Fields[f].Code.Start - WordApp.ActiveDocument.Paragraphs[i1].Range.Start, (WordApp.ActiveDocument.Paragraphs[i1].Range.Fields[f].Result.Text.Length));
-                                str.Insert((int)WordApp.ActiveDocument.Paragraphs[i1].Range.Fields[f].Code.Start - WordApp.ActiveDocument.Paragraphs[i1].Range.Start, "{" + (WordApp.ActiveDocument.Paragraphs[i1].Range.Fields[f].Code.Text) + "}");
+                                str.Remove(WordApp.ActiveDocument.Paragraphs[i1].Range.Fields[f].Code.Start - WordApp.ActiveDocument.Paragraphs[i1].Range.Start, (WordApp.ActiveDocument.Paragraphs[i1].Range.Fields[f].Result.Text.Length));
+                                str.Insert(WordApp.ActiveDocument.Paragraphs[i1].Range.Fields[f].Code.Start - WordApp.ActiveDocument.Paragraphs[i1].Range.Start, "{" + (WordApp.ActiveDocument.Paragraphs[i1].Range.Fields[f].Code.Text) + "}");
                                 text_str = str.ToString();
                             }
                             for (int c = WordApp.ActiveDocument.Paragraphs[i1].Range.Comments.Count; c > 0; c--)
                             {
                                 StringBuilder str = new StringBuilder(text_str);
-                                str.Insert((int)WordApp.ActiveDocument.Paragraphs[i1].Range.Comments[c].Scope.Start - WordApp.ActiveDocument.Paragraphs[i1].Range.Start, " ");
+                                str.Insert(WordApp.ActiveDocument.Paragraphs[i1].Range.Comments[c].Scope.Start - WordApp.ActiveDocument.Paragraphs[i1].Range.Start, " ");
                                 text_str = str.ToString();
                             }
                         }
@@ -495,13 +495,9 @@ namespace 文本纠错
                             for (int f = 1; f < WordApp.ActiveDocument.Paragraphs[i1].Range.Fields.Count + 1; f++)
                             {
                                 StringBuilder str3 = new StringBuilder(text_str);
-                                int aa1 = WordApp.ActiveDocument.Paragraphs[i1].Range.Fields[f].Code.Start - WordApp.ActiveDocument.Paragraphs[i1].Range.Start;
-                                String aa2 = text_str;
-                                String aa3 = WordApp.ActiveDocument.Paragraphs[i1].Range.Fields[f].Result.Text;
-                                int aa4 = WordApp.ActiveDocument.Paragraphs[i1].Range.Fields[f].Result.Text.Length;
 
-                                str3.Remove((int)WordApp.ActiveDocument.Paragraphs[i1].Range.Fields[f].Code.Start - WordApp.ActiveDocument.Paragraphs[i1].Range.Start - 1, (WordApp.ActiveDocument.Paragraphs[i1].Range.Fields[f].Result.Text.Length));
-                                str3.Insert((int)WordApp.ActiveDocument.Paragraphs[i1].Range.Fields[f].Code.Start - WordApp.ActiveDocument.Paragraphs[i1].Range.Start - 1, "{ " + (WordApp.ActiveDocument.Paragraphs[i1].Range.Fields[f].Code.Text) + "  }");
+                                str3.Remove(WordApp.ActiveDocument.Paragraphs[i1].Range.Fields[f].Code.Start - WordApp.ActiveDocument.Paragraphs[i1].Range.Start - 1, (WordApp.ActiveDocument.Paragraphs[i1].Range.Fields[f].Result.Text.Length));
+                                str3.Insert(WordApp.ActiveDocument.Paragraphs[i1].Range.Fields[f].Code.Start - WordApp.ActiveDocument.Paragraphs[i1].Range.Start - 1, "{ " + (WordApp.ActiveDocument.Paragraphs[i1].Range.Fields[f].Code.Text) + "  }");
                                 text_str = str3.ToString();
                             }
 
@@ -510,7 +506,7 @@ namespace 文本纠错
                                 StringBuilder str4 = new StringBuilder(text_str);
                                 if (WordApp.ActiveDocument.Paragraphs[i1].Range.Comments[c].Scope.Start - WordApp.ActiveDocument.Paragraphs[i1].Range.Start != 0)
                                 {
-                                    str4.Insert((int)WordApp.ActiveDocument.Paragraphs[i1].Range.Comments[c].Scope.Start - WordApp.ActiveDocument.Paragraphs[i1].Range.Start - 1, " ");
+                                    str4.Insert(WordApp.ActiveDocument.Paragraphs[i1].Range.Comments[c].Scope.Start - WordApp.ActiveDocument.Paragraphs[i1].Range.Start - 1, " ");
                                 }
                                 text_str = str4.ToString();
                             }
@@ -520,7 +516,7 @@ namespace 文本纠错
                     }
                 }
 
-                int p_v = (int)WordApp.ActiveDocument.Paragraphs[i].Range.Start;
+                int p_v = WordApp.ActiveDocument.Paragraphs[i].Range.Start;
 
                 if (string.IsNullOrWhiteSpace(all))
                 {
@@ -605,12 +601,11 @@ namespace 文本纠错
         public void bookmarkadd(int start, int end, string name, Datum item1)
         {
             Bookmarks bookmarts = WordApp.ActiveDocument.Bookmarks;//添加书签实体
-            string bookmartname = name;//书签名
 
             object s_unit = start;
             object e_unit = end - 1;
 
-            Bookmark book = bookmarts.Add(bookmartname, WordApp.ActiveDocument.Range(ref s_unit, ref e_unit));
+            Bookmark book = bookmarts.Add(name, WordApp.ActiveDocument.Range(ref s_unit, ref e_unit));
 
 
             ErrorTypeEnum 错误类型 = item1.ErrorType;
@@ -886,7 +881,7 @@ namespace 文本纠错
         {
             int curID = GetCurrentProcessId();
             int hCurProcess = OpenProcess(0x1F0FFF, false, curID);
-            int s = EmptyWorkingSet(hCurProcess);
+            EmptyWorkingSet(hCurProcess);
             CloseHandle(hCurProcess);
         }
 
@@ -942,7 +937,6 @@ namespace 文本纠错
         private static void _lab(EXPLAIN exp, string text, int labtop)
         {
             var lab = new Label();
-            lab = new System.Windows.Forms.Label();
             lab.Width = 350;
             lab.Height = 30;
             lab.Left = 40;
