@@ -41,8 +41,7 @@ namespace 华融校对Api
         {
             get
             {
-                var core = Settings.Default.Core;
-                return core;
+                return Settings.Default.Core;
             }
             set
             {
@@ -88,8 +87,7 @@ namespace 华融校对Api
         {
             get
             {
-                var core = Settings.Default.PostCore;
-                return core;
+                return Settings.Default.PostCore;
             }
             set
             {

@@ -192,10 +192,7 @@ namespace 华融校对Api
                 {
                     if (_Bookmarksave_sortNum == null)
                     {
-                        _Bookmarksave_sortNum = Array.ConvertAll(Bookmarksave.Substring(4).Split('s'), new Converter<string, int>((str) =>
-                        {
-                            return int.Parse(str);
-                        }));
+                        _Bookmarksave_sortNum = Array.ConvertAll(Bookmarksave.Substring(4).Split('s'), int.Parse);
                         if (_Bookmarksave_sortNum.Length == 2)
                         {
                             return _Bookmarksave_sortNum;

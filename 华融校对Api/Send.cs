@@ -32,8 +32,7 @@ namespace 华融校对Api
 
                 var resultstr = Service.Execute(Service.Result, postStr);
 
-                var result = new Result(resultstr, this);
-                return result;
+                return new Result(resultstr, this);
 
             }
             return null;

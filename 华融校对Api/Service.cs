@@ -80,13 +80,11 @@ namespace 华融校对Api
                 var rep = Client.PostAsync(url, cont).Result;
                 if (rep.IsSuccessStatusCode)
                 {
-                    var restxt = rep.Content.ReadAsStringAsync().Result;
-                    return restxt;
+                    return rep.Content.ReadAsStringAsync().Result;
                 }
                 else
                 {
-                    var errtxt = rep.Content.ReadAsStringAsync().Result;
-                    throw new Exception(errtxt);
+                    throw new Exception(rep.Content.ReadAsStringAsync().Result);
                 }
             }
             catch(Exception ex)
@@ -108,7 +106,6 @@ namespace 华融校对Api
             {
                 if(string.IsNullOrEmpty(_token))
                 {
-                    var time = Option.Instance.LastLoginTime;
                     if (DateTime.Now - Option.Instance.LastLoginTime < TimeSpan.FromDays(14))
                     {
                         _token = Option.Instance.Token;
@@ -149,8 +146,7 @@ namespace 华融校对Api
         {
             var loginStr = _login(HttpUtility.UrlEncode(user), HttpUtility.UrlEncode(password));
             var result = Execute(Service.Login, loginStr);
-            var t_result = JsonConvert.DeserializeObject<TOKEN_Result>(result);
-            return t_result;
+            return JsonConvert.DeserializeObject<TOKEN_Result>(result);
         }
 
         public static System.Threading.CancellationTokenSource CancelTokenSource;
