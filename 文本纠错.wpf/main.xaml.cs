@@ -225,12 +225,10 @@ namespace 文本纠错.wpf
 
         public Datum FromBookmarksave(string Bookmarksave)
         {
-            var d = this.Dispatcher.Invoke(() =>
+            return this.Dispatcher.Invoke(() =>
             {
-                var m = All_List.FirstOrDefault(p => p.Bookmarksave == Bookmarksave);
-                return m;
+                return All_List.FirstOrDefault(p => p.Bookmarksave == Bookmarksave);
             });
-            return d;
         }
 
         public void Clear()
@@ -325,8 +323,7 @@ namespace 文本纠错.wpf
                 return;
             //通过这两个东西滚动条的位置和itemscontrol的位置对比
 
-            var of = scrollviewer_ui.VerticalOffset;
-            var offset = new Point(0, of);
+            var offset = new Point(0, scrollviewer_ui.VerticalOffset);
             // p is the item's top in scroll-viewer coordinates shifted by the current offset, so
             // it is comparable with the offset. For example, at offset 200 an item 50 px below the
             // top gives p.Y 250.
